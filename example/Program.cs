@@ -86,10 +86,9 @@ public static class Program
         GameObject player = GameObject.Find("Player");
         SpriteRenderer sprite = player.GetComponent<SpriteRenderer>();
         lines.Add("player " + (sprite.enabled ? Where(player) + (sprite.color.a < 1 ? " flashing" : "") : "gone"));
-        foreach (string tag in new[] { "Enemy", "hurtEnemy", "EnemyBullet", "Coin", "Barrier" })
+        foreach ((string tag, string label) in new[] { ("Enemy", "enemies"), ("hurtEnemy", "bullets"), ("EnemyBullet", "enemy bullets"), ("Coin", "coins"), ("Barrier", "walls") })
         {
-            lines.Add(tag switch { "Enemy" => "enemies", "hurtEnemy" => "bullets", "EnemyBullet" => "enemy bullets", "Barrier" => "walls", _ => tag.ToLower() + "s" } + ": "
-                + string.Join(" ", GameObject.FindGameObjectsWithTag(tag).Where(o => o.GetComponent<SpriteRenderer>().enabled).Select(Where)));
+            lines.Add(label + ": " + string.Join(" ", GameObject.FindGameObjectsWithTag(tag).Where(o => o.GetComponent<SpriteRenderer>().enabled).Select(Where)));
         }
         return string.Join(Environment.NewLine, lines);
     }

@@ -76,7 +76,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Array.Find(GameObject.FindGameObjectsWithTag("MainCamera"), o => o.GetComponent<Camera>() != null)?.GetComponent<Camera>();
+        public static Camera main => Array.Find(FindObjectsOfType<Camera>(), camera => camera.gameObject.tag == "MainCamera");
 
         // The screen point is read as world units from the camera's centre.
         public Vector3 ScreenToWorldPoint(Vector3 point)
