@@ -15,7 +15,6 @@ public class Enemy2Controller : BaseEnemy
     {
         Vector2 oppPlayerDir = (Vector2)GameObject.Find("Player").transform.position - transform.GetComponent<Rigidbody2D>().position;
         oppPlayerDir.Normalize();
-        gameObject.GetComponent<Rigidbody2D>();
         Move(oppPlayerDir);
     }
 
