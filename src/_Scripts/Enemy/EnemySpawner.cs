@@ -72,7 +72,7 @@ public class EnemySpawner : MonoBehaviour
         Vector2 playerPos;
         do
         {
-            spawnLoc = new Vector2(pickLocation2X(), pickLocation2Y());
+            spawnLoc = new Vector2(pickLocationX(), pickLocationY());
             GameObject player = GameObject.Find("Player");
             playerPos = new Vector2(spawnLoc.x - player.transform.position.x, spawnLoc.y - player.transform.position.y);
         }
@@ -86,16 +86,6 @@ public class EnemySpawner : MonoBehaviour
     }
 
     private float pickLocationY()
-    {
-        return Random.Range(-(GameObject.Find("Arena").transform.localScale.y / 2), GameObject.Find("Arena").transform.localScale.y / 2);
-    }
-
-    private float pickLocation2X()
-    {
-        return Random.Range(-(GameObject.Find("Arena").transform.localScale.x / 2), GameObject.Find("Arena").transform.localScale.x / 2);
-    }
-
-    private float pickLocation2Y()
     {
         return Random.Range(-(GameObject.Find("Arena").transform.localScale.y / 2), GameObject.Find("Arena").transform.localScale.y / 2);
     }
